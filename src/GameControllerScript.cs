@@ -250,6 +250,12 @@ public class GameControllerScript : MonoBehaviour {
 		PlayerPrefs.SetInt ("adss_clear", 0);
 		PlayerPrefs.SetInt ("adss_rewardVideo", 0);
 
+        // Music is stored by the menu with 0 for on.
+        if (PlayerPrefs.GetInt("Music") == 0)
+        {
+            BgMusic();
+        }
+
         if (isFreeRoam)
         {
             vehicleSelectionPanel.SetActive(true);
@@ -539,9 +545,8 @@ public class GameControllerScript : MonoBehaviour {
                 }
 
 
-                // Audio comes back on resume only when the stored Sound value is 0, which is the
-                // opposite value to the one that shows icon 0 in pauseGame.
-                if (PlayerPrefs.GetInt("Sound") == 0)
+                // Audio comes back on resume only when the stored Sound value is 1 (on).
+                if (PlayerPrefs.GetInt("Sound") == 1)
                 {
                     AudioListener.volume = 1.0f;
                 }
@@ -1060,6 +1065,10 @@ public class GameControllerScript : MonoBehaviour {
         {
             // The engine start is a coroutine on the vehicle, so it finishes over several frames.
             StartCoroutine(rcc_CarControllerV3.StartEngineDelayed());
+            if (engineHasStartedPublisher != null)
+            {
+                engineHasStartedPublisher.Invoke();
+            }
             // This is where level audio is first unmuted.
             AudioListener.volume = 1.0f;
             controls[engineButton].SetActive(false);
@@ -1120,6 +1129,40 @@ public class GameControllerScript : MonoBehaviour {
             }
             currentState = GameState.isGamePlay;
         }
+    }
+
+    /* ---- starsCalculate()
+
+		Stars earned: 3, less one for each task still marked incomplete, at least 1.
+		Shown on the level clear dialogue and stored for the main menu.
+
+	*/
+    void starsCalculate()
+    {
+        starsLevelClearCanvasArray = new Transform[starsLevelClearCanvas.childCount];
+        for (int i = 0; i < starsLevelClearCanvas.childCount; i++)
+        {
+            starsLevelClearCanvasArray[i] = starsLevelClearCanvas.GetChild(i);
+        }
+
+        stars = 3;
+        for (int i = 0, j = taskinfo.Length; i < j; i++)
+        {
+            if (infoPanelObjects.gameIncompleteImages[i].activeSelf)
+            {
+                stars--;
+            }
+        }
+        if (stars < 1)
+        {
+            stars = 1;
+        }
+
+        for (int i = 0; i < stars; i++)
+        {
+            starsLevelClearCanvasArray[i].gameObject.SetActive(true);
+        }
+        PlayerPrefs.SetInt(Application.loadedLevel + "levelStars", stars);
     }
 
     private void disableIskinematics()

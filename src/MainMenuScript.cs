@@ -147,6 +147,10 @@ public class MainMenuScript : MonoBehaviour {
 
 	void updateLevelSelection(int level)
 	{
+		for(int i=0; i < selectedTextures.Length; i++)
+		{
+			selectedTextures[i].SetActive(i == level);
+		}
 	}
 
 	public void switchSoundStatus()
@@ -239,7 +243,7 @@ public class MainMenuScript : MonoBehaviour {
 						levelScreenCanvas.SetActive(false);
 						loadingScrenCanvas.SetActive(true);
 				
-						loadingInfoPanel.transform.GetChild(selectedLevel-1).gameObject.SetActive(true);
+						loadingInfoPanel.transform.GetChild(PlayerPrefs.GetInt("LoadLevel")-1).gameObject.SetActive(true);
 
 						loadingProgress = Application.LoadLevelAsync(PlayerPrefs.GetInt("LoadLevel"));
 						loadingProgress.allowSceneActivation = false;
@@ -490,8 +494,9 @@ public class MainMenuScript : MonoBehaviour {
 		}
 		else
 		{
-			soundStatus = PlayerPrefs.GetInt ("Sound");
+			soundStatus = 1 - PlayerPrefs.GetInt ("Sound");
 		}
+		musicStatus = PlayerPrefs.GetInt ("Music");
 
 		if(PlayerPrefs.GetInt ("Sound") == 1)
 		{
@@ -501,6 +506,8 @@ public class MainMenuScript : MonoBehaviour {
 		{
 			AudioListener.volume = 0f;
 		}
+
+		starsCalculate();
 	}
 
 	void buttonClick()
