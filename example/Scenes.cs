@@ -87,7 +87,15 @@ public static class Scenes
         bool freeRoam = index == 21;
         GameControllerScript game = with<GameControllerScript>("Game Controller");
         game.isFreeRoam = freeRoam;
-        game.controllersNumbers = freeRoam ? Enumerable.Range(0, 13).ToArray() : index == 1 ? new[] { 3 } : index == 2 ? new[] { 4, 2, 5 } : index == 3 ? new[] { 0, 8, 12 } : new[] { 10, 6 };
+        game.controllersNumbers = freeRoam ? Enumerable.Range(0, 13).ToArray() : index switch
+        {
+            1 => new[] { 3 },
+            2 => new[] { 4, 2, 5 },
+            3 => new[] { 0, 8, 12 },
+            5 => new[] { 2, 10 },
+            6 => new[] { 5 },
+            _ => new[] { 10, 6 }
+        };
         game.taskinfo = freeRoam ? new string[0] : game.controllersNumbers.Select(n => "Drive the " + Vehicles[n] + " to its marker").ToArray();
         game.playTruckCutsceneAtStart = index == 4;
 
@@ -247,5 +255,6 @@ public static class Scenes
         interior.glassMaterial_1 = new[] { new Material { name = "tinted glass" } };
         interior.rend = with<MeshRenderer>("Car Glass", interior.gameObject);
         interior.rend.sharedMaterials = interior.glassMaterial_0;
+        interior.index = 1;
     }
 }

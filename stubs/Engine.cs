@@ -345,10 +345,10 @@ namespace UnityEngine
         /// <summary>Forgets every scene, object, pref and timer, as a new run of the game.</summary>
         public static void Reset()
         {
-            objects.Clear();
-            scripts.Clear();
-            invokes.Clear();
-            coroutines.Clear();
+            foreach (GameObject go in objects.ToList())
+            {
+                DestroyObject(go);
+            }
             loads.Clear();
             scenes.Clear();
             PlayerPrefs.values.Clear();

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,13 +11,23 @@ using Xunit;
 /// </summary>
 static class Game
 {
+    /// <summary>A run begins at the main menu, which stores the first-run prefs.</summary>
     public static void Start(int scene, params string[] commands)
     {
         EngineHost.Reset();
         Scenes.Register();
+        Load(0);
+        if (scene != 0)
+        {
+            Load(scene);
+        }
+        Play(commands);
+    }
+
+    public static void Load(int scene)
+    {
         EngineHost.LoadScene(scene);
         EngineHost.Frame();
-        Play(commands);
     }
 
     public static void Play(params string[] commands)
@@ -24,6 +36,22 @@ static class Game
         {
             Commands.Execute(command);
         }
+    }
+
+    public static string Output(params string[] commands)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            Play(commands);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
     }
 
     public static GameObject Get(string name)
@@ -44,5 +72,10 @@ static class Game
     public static T Script<T>()
     {
         return EngineHost.Scripts.OfType<T>().First();
+    }
+
+    public static GameControllerScript.GameState State
+    {
+        get { return Script<GameControllerScript>().currentState; }
     }
 }
