@@ -17,24 +17,32 @@ public static class Commands
     {
         Console.WriteLine("> " + line);
         string[] words = line.Split(' ', 2);
-        if (words[0] == "wait")
+        try
         {
-            EngineHost.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
-        }
-        else if (words[0] == "show")
-        {
-            if (words.Length == 1)
+            if (words[0] == "wait")
             {
-                show();
+                EngineHost.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+            }
+            else if (words[0] == "show")
+            {
+                if (words.Length == 1)
+                {
+                    show();
+                }
+                else
+                {
+                    show(words[1]);
+                }
             }
             else
             {
-                show(words[1]);
+                call(line);
             }
         }
-        else
+        catch (Exception e)
         {
-            call(line);
+            Exception cause = e is TargetInvocationException ? e.InnerException : e;
+            Console.WriteLine(cause.GetType().Name + ": " + cause.Message);
         }
         EngineHost.Frame();
     }
@@ -59,15 +67,7 @@ public static class Commands
             {
                 continue;
             }
-            try
-            {
-                method.Invoke(target, count == 0 ? null : new[] { argument(arg, method.GetParameters()[0].ParameterType) });
-            }
-            catch (Exception e)
-            {
-                Exception cause = e is TargetInvocationException ? e.InnerException : e;
-                Console.WriteLine(cause.GetType().Name + ": " + cause.Message);
-            }
+            method.Invoke(target, count == 0 ? null : new[] { argument(arg, method.GetParameters()[0].ParameterType) });
             return;
         }
         Console.WriteLine("nothing has " + match.Groups["method"].Value + (count == 0 ? "()" : "(arg)"));
