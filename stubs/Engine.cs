@@ -220,7 +220,6 @@ namespace UnityEngine
         internal IEnumerator routine;
         internal float resumeAt;
         internal int resumeFrame;
-        internal bool finished;
     }
 
     public class WaitForSeconds
@@ -339,7 +338,7 @@ namespace UnityEngine
         public static event Action<int, string> sceneLoaded;
 
         public static IEnumerable<GameObject> Objects { get { return objects.ToList(); } }
-        public static IEnumerable<MonoBehaviour> Scripts { get { return scripts.Where(s => !s.destroyed).ToList(); } }
+        public static IEnumerable<MonoBehaviour> Scripts { get { return scripts.ToList(); } }
         public static IDictionary<string, object> Prefs { get { return PlayerPrefs.values; } }
 
         /// <summary>Forgets every scene, object, pref and timer, as a new run of the game.</summary>
@@ -481,19 +480,17 @@ namespace UnityEngine
 
             foreach (Coroutine coroutine in coroutines.Where(c => c.resumeAt <= Time.time && c.resumeFrame <= frameCount).ToList())
             {
-                Step(coroutine);
+                if (!coroutine.owner.destroyed)
+                {
+                    Step(coroutine);
+                }
             }
         }
 
         internal static void Step(Coroutine coroutine)
         {
-            if (coroutine.finished || coroutine.owner.destroyed)
-            {
-                return;
-            }
             if (!coroutine.routine.MoveNext())
             {
-                coroutine.finished = true;
                 coroutines.Remove(coroutine);
             }
             else
