@@ -187,7 +187,7 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            EngineHost.invokes.Add(new EngineHost.Invocation { target = this, method = methodName, due = Time.time + time, rate = -1 });
+            InvokeRepeating(methodName, time, -1f);
         }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
