@@ -59,10 +59,11 @@ public static class Commands
             Console.WriteLine("no object or command: " + line);
             return;
         }
+        string name = match.Groups["method"].Value;
         object[] targets = go == null ? EngineHost.Scripts.ToArray() : new object[] { go }.Concat(go.GetComponents<Component>()).ToArray();
         foreach (object target in targets)
         {
-            MethodInfo method = target.GetType().GetMethods(Members).FirstOrDefault(m => m.Name == match.Groups["method"].Value && m.GetParameters().Length == count);
+            MethodInfo method = target.GetType().GetMethods(Members).FirstOrDefault(m => m.Name == name && m.GetParameters().Length == count);
             if (method == null)
             {
                 continue;
@@ -70,7 +71,14 @@ public static class Commands
             method.Invoke(target, count == 0 ? null : new[] { argument(arg, method.GetParameters()[0].ParameterType) });
             return;
         }
-        Console.WriteLine("nothing has " + match.Groups["method"].Value + (count == 0 ? "()" : "(arg)"));
+        Component owner = targets.OfType<Component>().FirstOrDefault(c => count == 1 && c.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public) != null);
+        if (owner != null)
+        {
+            FieldInfo field = owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public);
+            field.SetValue(owner, argument(arg, field.FieldType));
+            return;
+        }
+        Console.WriteLine("nothing has " + name + (count == 0 ? "()" : "(arg)"));
     }
 
     static object argument(string arg, Type type)
@@ -119,7 +127,8 @@ public static class Commands
         {
             var fields = component.GetType().GetFields().Where(f => !f.IsStatic && f.DeclaringType != typeof(UnityEngine.Object)).Select(f => f.Name + "=" + text(f.GetValue(component)));
             var properties = component.GetType().GetProperties().Where(p => p.GetIndexParameters().Length == 0 && p.DeclaringType != typeof(Component)).Select(p => p.Name + "=" + text(p.GetValue(component)));
-            Console.WriteLine("  " + component.GetType().Name + ": " + string.Join(", ", fields.Concat(properties)));
+            var states = component is IEnumerable ? new[] { "states=" + text(component) } : new string[0];
+            Console.WriteLine("  " + component.GetType().Name + ": " + string.Join(", ", fields.Concat(properties).Concat(states)));
         }
     }
 

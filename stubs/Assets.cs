@@ -102,17 +102,3 @@ namespace UnityStandardAssets.Utility
         public float height;
     }
 }
-
-namespace kawaii.Drag
-{
-    public static class Placeholder
-    {
-    }
-}
-
-namespace UnityStandardAssets.Assets.ParticleSystems.Scripts
-{
-    public static class Placeholder
-    {
-    }
-}

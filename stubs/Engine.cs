@@ -528,24 +528,3 @@ namespace UnityEngine
         }
     }
 }
-
-namespace UnityEngine.SceneManagement
-{
-    public static class SceneManager
-    {
-    }
-}
-
-namespace UnityEngine.SocialPlatforms
-{
-    public static class Social
-    {
-    }
-}
-
-namespace UnityEngine.EventSystems
-{
-    public class EventSystem
-    {
-    }
-}

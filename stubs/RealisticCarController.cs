@@ -13,7 +13,7 @@ public class RCC_CarControllerV3 : MonoBehaviour
 {
     private static readonly RCC_Settings sharedSettings = new RCC_Settings();
 
-    public bool canControl;
+    public bool canControl = true;
     public float speed;
     public bool engineRunning;
 

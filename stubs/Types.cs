@@ -2,6 +2,7 @@
 // navigation components: plain data holders with the members the scripts call. It is not Unity;
 // nothing is drawn, heard or simulated.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -163,9 +164,14 @@ namespace UnityEngine
         public string name;
         public float speed = 1f;
         public bool enabled;
+
+        public override string ToString()
+        {
+            return name + (enabled ? " playing" : " stopped") + " at speed " + speed;
+        }
     }
 
-    public class Animation : Behaviour
+    public class Animation : Behaviour, IEnumerable
     {
         private readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 
@@ -187,6 +193,11 @@ namespace UnityEngine
             }
             return states.ContainsKey(animation);
         }
+
+        public IEnumerator GetEnumerator()
+        {
+            return states.Values.GetEnumerator();
+        }
     }
 
     public class Material : Object
@@ -201,6 +212,11 @@ namespace UnityEngine
         public Vector2 GetTextureOffset(string name)
         {
             return offsets.TryGetValue(name, out Vector2 value) ? value : new Vector2(0f, 0f);
+        }
+
+        public override string ToString()
+        {
+            return name + " (_MainTex offset " + GetTextureOffset("_MainTex") + ")";
         }
     }
 

@@ -345,9 +345,7 @@ public class LevelTests
     [Fact]
     public void TheSpeedTextDropsTheFraction()
     {
-        Start(1, "selectControls 0", "toggleEngine");
-        Get("Pickup").GetComponent<RCC_CarControllerV3>().speed = 37.9f;
-        EngineHost.Frame();
+        Start(1, "selectControls 0", "toggleEngine", "Pickup.speed 37.9");
         Assert.Equal("37", Get("Speed Text").GetComponent<Text>().text);
     }
 
