@@ -71,11 +71,14 @@ public static class Commands
             method.Invoke(target, count == 0 ? null : new[] { argument(arg, method.GetParameters()[0].ParameterType) });
             return;
         }
-        Component owner = targets.OfType<Component>().FirstOrDefault(c => count == 1 && c.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public) != null);
-        if (owner != null)
+        foreach (Component component in targets.OfType<Component>().Where(c => count == 1))
         {
-            FieldInfo field = owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public);
-            field.SetValue(owner, argument(arg, field.FieldType));
+            FieldInfo field = component.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public);
+            if (field == null)
+            {
+                continue;
+            }
+            field.SetValue(component, argument(arg, field.FieldType));
             return;
         }
         Console.WriteLine("nothing has " + name + (count == 0 ? "()" : "(arg)"));
