@@ -256,6 +256,17 @@ public class GameControllerScript : MonoBehaviour {
             BgMusic();
         }
 
+        // The mini-map is found by its tag among the controls. If no control has the "MiniMap"
+        // tag, changeMapSize and the restart branch have nothing to work on.
+        foreach (GameObject x in controls)
+        {
+            if (x.tag == "MiniMap")
+            {
+                miniMapScript = x.GetComponentInChildren<bl_MiniMap>();
+                miniMapObject = x;
+            }
+        }
+
         if (isFreeRoam)
         {
             vehicleSelectionPanel.SetActive(true);
@@ -300,17 +311,6 @@ public class GameControllerScript : MonoBehaviour {
             {
                 rcc_CarControllerV3.RCCSettingsInstance.useAccelerometerForSteering = false;
                 rcc_CarControllerV3.RCCSettingsInstance.useSteeringWheelForSteering = false;
-            }
-
-            // The mini-map is found by its tag among the controls. If no control has the "MiniMap"
-            // tag, changeMapSize and the restart branch have nothing to work on.
-            foreach (GameObject x in controls)
-            {
-                if (x.tag == "MiniMap")
-                {
-                    miniMapScript = x.GetComponentInChildren<bl_MiniMap>();
-                    miniMapObject = x;
-                }
             }
 
             // Both tasks and infoText must have at least as many entries as taskinfo. Extra task

@@ -137,6 +137,14 @@ public class LevelTests
         Assert.True(Shown("Pause Dialogue"));
     }
 
+    [Fact]
+    public void FreeRoamEnlargesItsMapAndPauses()
+    {
+        Start(21, "freeRoamPlayerSelection 3", "changeMapSize", "wait 0.7");
+        Assert.True(Get("Mini Map View").GetComponent<bl_MiniMap>().largeSize);
+        Assert.True(Shown("Pause Dialogue") && State == GameState.isPause);
+    }
+
     [Theory]
     [InlineData("pauseElements 0", 0, 22)]
     [InlineData("pauseElements 1", 3, 3)]
