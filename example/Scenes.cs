@@ -93,7 +93,7 @@ public static class Scenes
             2 => new[] { 4, 2, 5 },
             3 => new[] { 0, 8, 12 },
             5 => new[] { 2, 10 },
-            6 => new[] { 5 },
+            6 => new[] { 5, 10 },
             _ => new[] { 10, 6 }
         };
         game.taskinfo = freeRoam ? new string[0] : game.controllersNumbers.Select(n => "Drive the " + Vehicles[n] + " to its marker").ToArray();

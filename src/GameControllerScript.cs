@@ -1069,8 +1069,11 @@ public class GameControllerScript : MonoBehaviour {
             {
                 engineHasStartedPublisher.Invoke();
             }
-            // This is where level audio is first unmuted.
-            AudioListener.volume = 1.0f;
+            // This is where level audio is first unmuted, when the stored Sound value is 1 (on).
+            if (PlayerPrefs.GetInt("Sound") == 1)
+            {
+                AudioListener.volume = 1.0f;
+            }
             controls[engineButton].SetActive(false);
             if (isFreeRoam)
             {
@@ -1315,9 +1318,12 @@ public class GameControllerScript : MonoBehaviour {
             {
                 cameraButton.SetActive(true);
                 // The outgoing vehicle is stopped and made kinematic so it stays where it was
-                // left.
-                rcc_CarControllerV3.canControl = false;
-                rcc_CarControllerV3.speed = 0.0f;
+                // left. A level that starts with the mixer has no RCC controller to stop yet.
+                if (rcc_CarControllerV3 != null)
+                {
+                    rcc_CarControllerV3.canControl = false;
+                    rcc_CarControllerV3.speed = 0.0f;
+                }
                 playerRef.GetComponent<Rigidbody>().isKinematic = true;
 
                 // When the outgoing vehicle was the mixer, its RCC component is left enabled as it
@@ -1404,9 +1410,12 @@ public class GameControllerScript : MonoBehaviour {
                     }
                     mixerSteeringWheel.SetActive(false);
                     // These lines use rcc_CarControllerV3, which still points at the outgoing
-                    // vehicle until it is reassigned below.
-                    rcc_CarControllerV3.canControl = false;
-                    rcc_CarControllerV3.speed = 0.0f;
+                    // vehicle until it is reassigned below, or is null after a starting mixer.
+                    if (rcc_CarControllerV3 != null)
+                    {
+                        rcc_CarControllerV3.canControl = false;
+                        rcc_CarControllerV3.speed = 0.0f;
+                    }
                     playerRef.GetComponent<RCC_CarControllerV3>().enabled = false;
 
 

@@ -199,12 +199,17 @@ public class MainMenuScript : MonoBehaviour {
 
 	public void setting_back()
 	{
-		// Only a return to the play screen is handled; from any other prevState this does nothing.
 		if(prevState == MainMenuState.PlayScreen)
 		{
 			currentState = MainMenuState.PlayScreen;
 			settingsScreenCanvas.SetActive(false);
 			playScreenCanvas.SetActive(true);
+		}
+		else if(prevState == MainMenuState.LevelSelectionScreen)
+		{
+			currentState = MainMenuState.LevelSelectionScreen;
+			settingsScreenCanvas.SetActive(false);
+			levelScreenCanvas.SetActive(true);
 		}
 	}
 
@@ -264,7 +269,7 @@ public class MainMenuScript : MonoBehaviour {
 						}
 
 						currentState = MainMenuState.SettingsScreen;
-						playScreenCanvas.SetActive(false);
+						levelScreenCanvas.SetActive(false);
 						settingsScreenCanvas.SetActive(true);
 
 						// Index 0 shows the ON object and 1 the OFF object.

@@ -11,7 +11,6 @@ public class RotateVehicle : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Uses fixedDeltaTime, so the turn per frame is fixed rather than per second.
-		transform.Rotate(Vector3.up * Time.fixedDeltaTime * 20f);		
+		transform.Rotate(Vector3.up * Time.deltaTime * 20f);		
 	}
 }

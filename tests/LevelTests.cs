@@ -89,6 +89,11 @@ public class LevelTests
         Assert.True(Get("Heavy Truck").GetComponent<Rigidbody>().isKinematic);
         Play("wait 0.1");
         Assert.False(Get("Heavy Truck").GetComponent<Rigidbody>().isKinematic || Get("Truck Trailer").GetComponent<Rigidbody>().isKinematic);
+
+        Start(1, "selectControls 0");
+        PlayerPrefs.SetInt("Sound", 0);
+        Play("toggleEngine");
+        Assert.Equal(0f, AudioListener.volume);
     }
 
     [Fact]
@@ -191,6 +196,10 @@ public class LevelTests
 
         Play("changingPlayer");
         Assert.Equal(GameState.isLevelClear, State);
+
+        Start(6, "changingPlayer");
+        Assert.Equal("Player", Get("Actros Truck").tag);
+        Assert.True(Shown("Actros Truck Panel") && Shown("RCC Camera") && !Shown("Mixer Steering Wheel"));
     }
 
     [Fact]

@@ -32,6 +32,11 @@ public class MainMenuTests
         Play("setting_back");
         Assert.True(Shown("Play Screen") && !Shown("Settings Screen"));
         Assert.Equal(5, Get("Main Menu").GetComponent<AudioSource>().oneShotsPlayed);
+
+        Play("playScreenOptions 9", "levelScreenOption 2");
+        Assert.True(Shown("Settings Screen") && !Shown("Level Screen"));
+        Play("setting_back");
+        Assert.True(Shown("Level Screen") && !Shown("Settings Screen") && !Shown("Play Screen"));
     }
 
     [Fact]
