@@ -160,17 +160,17 @@ public class MainMenuScript : MonoBehaviour {
 		if(PlayerPrefs.GetInt ("Sound") == 1)		//if it is on
 		{
 			PlayerPrefs.SetInt("Sound",0);
-			soundStatus = 1;
+			soundStatus = OFF;
 
-			soundOnOff[1].SetActive(true);
+			soundOnOff[OFF].SetActive(true);
 			AudioListener.volume = 0f;
 		}
 		else
 		{
 			PlayerPrefs.SetInt("Sound",1);
-			soundStatus = 0;
+			soundStatus = ON;
 
-			soundOnOff[1].SetActive(false);
+			soundOnOff[OFF].SetActive(false);
 			AudioListener.volume = 1f;
 		}
 
@@ -183,16 +183,16 @@ public class MainMenuScript : MonoBehaviour {
 		if(PlayerPrefs.GetInt ("Music") == 0)		//if it is on
 		{
 			PlayerPrefs.SetInt("Music",1);
-			musicStatus = 1;
+			musicStatus = OFF;
 
-			musicOnOff[1].SetActive(true);
+			musicOnOff[OFF].SetActive(true);
 		}
 		else
 		{
 			PlayerPrefs.SetInt("Music",0);
-			musicStatus = 0;
+			musicStatus = ON;
 
-			musicOnOff[1].SetActive(false);
+			musicOnOff[OFF].SetActive(false);
 		}
 		
 	}
@@ -398,11 +398,11 @@ public class MainMenuScript : MonoBehaviour {
 						
 						if(PlayerPrefs.GetInt ("Sound") == 1)
 						{
-								soundOnOff[1].SetActive(false);
+								soundOnOff[OFF].SetActive(false);
 						}
 						else
 						{
-							soundOnOff[1].SetActive(true);
+							soundOnOff[OFF].SetActive(true);
 						}
 
 						break;
