@@ -650,7 +650,7 @@ public class GameControllerScript : MonoBehaviour {
         switch (action)
         {
             case 0:
-                //restart Game
+                //main menu
 
                 if (deactivateAllDelegatesEventPublisher != null)
                 {
@@ -733,7 +733,7 @@ public class GameControllerScript : MonoBehaviour {
                 }
 
                 RCC_Camera.changeCameraEventPublisher -= changeCameraText;
-                //restart Game
+                //main menu
                 loadingScreen.SetActive(true);
                 loadingInfoPanel.transform.GetChild(loadingInfoPanel.transform.childCount - 1).gameObject.SetActive(true);
                 loadingProgress = Application.LoadLevelAsync(0);
@@ -766,7 +766,7 @@ public class GameControllerScript : MonoBehaviour {
 
                 RCC_Camera.changeCameraEventPublisher -= changeCameraText;
 
-                //main Menu
+                //free roam
                 loadingScreen.SetActive(true);
                 // A fixed scene and picture pair. Child 20 is the picture that belongs to build
                 // index 21 under the same one-below rule.
